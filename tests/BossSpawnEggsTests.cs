@@ -25,7 +25,7 @@ public class BossSpawnEggsTests
 
     [Theory]
     [InlineData("$item_chicken_egg")]
-    [InlineData("")]
+    [InlineData(null)]
     public void OtherItemsAreOnlyUsedUp(string name)
     {
         var item = new ItemDrop.ItemData { m_shared = { m_name = name } };
